@@ -1,0 +1,11 @@
+// Stand-in for NGUI's TweenPosition: moves the local position from `from` to `to`.
+using UnityEngine;
+
+public class TweenPosition : UITweener {
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate (float factor) {
+		transform.localPosition = Vector3.Lerp(from, to, factor);
+	}
+}

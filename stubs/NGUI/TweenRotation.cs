@@ -1,0 +1,11 @@
+// Stand-in for NGUI's TweenRotation: turns the local rotation from the Euler angles `from` to `to`.
+using UnityEngine;
+
+public class TweenRotation : UITweener {
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate (float factor) {
+		transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, factor));
+	}
+}
