@@ -286,6 +286,7 @@ namespace Solmevex {
 				__ghostCharacterTransform__.position = alignedGhostPosition;
 				__characterTransform__.position = AlignedPositionForPosition(Vector3.Lerp(__characterTransform__.position, alignedGhostPosition, moveFilter));
 				__characterTransform__.rotation = Quaternion.Lerp(__characterTransform__.rotation, rotationY, headingFilter);
+				CalculateVelocity();
 				// Stop must run before the step so that reaching the last node clears the path
 				// instead of staying on it.
 				if (needsTo_stepToNextNode) {

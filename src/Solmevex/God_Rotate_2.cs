@@ -191,10 +191,12 @@ namespace Solmevex
 				snapped = snapToFloor || snapToCeil;
 				if (snapped) {
 					snapAngle = (snapToFloor ? floor : floor + 1) * snap.angle;
+					OnSnap(modifiedAngle + snapAngle - angle);
 				}
 			}
 		}
 
+		protected virtual void OnSnap(float snappedAngle) {} // snappedAngle: modifiedAngle once the snap ends
 		/** Calculates and sets completion value for God Trigger. Should be called after the angle is set */
 		private void UpdateCompletion()
 		{

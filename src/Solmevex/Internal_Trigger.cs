@@ -178,9 +178,7 @@ namespace Solmevex {
 		protected void SetCompletionForActors (float completion_, List<Internal_Actor> actors_) {
 			if (triggering.isOneTime && hasOneTimeShot) return;
 			completion = completion_;
-			// Iterates the field actors, not the actors_ argument, so the passed list is not used
-			// here.
-			foreach (var actor in actors) {
+			foreach (var actor in actors_) {
 				actor.activation.completion = completion;
 				actor.OnTriggerChange(this);
 			}

@@ -21,7 +21,7 @@ public class Trigger_Link : Internal_Trigger, Internal_Actor_Observer {
 		}
 	}
 	
-	public void OnActorStart (Actor actor) {
+	public override void OnActorStart (Internal_Actor actor) {
 		SendActionForActor (actor);
 	}
 	
