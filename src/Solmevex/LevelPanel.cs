@@ -80,7 +80,7 @@ public class LevelPanel : MonoBehaviour {
     void ShowLevelInactive() {
 		Destroy(levelNameLabel.gameObject);
         Destroy(levelDoneButton.gameObject);
-        if (connectorLineShort) {
+        if (connectorLine) {
             Destroy(connectorLine);
         }
         Destroy(continueButton.gameObject);
