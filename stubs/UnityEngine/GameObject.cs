@@ -40,7 +40,7 @@ namespace UnityEngine {
 		public static GameObject CreatePrimitive (PrimitiveType type) {
 			var go = new GameObject(type.ToString());
 			go.AddComponent<MeshFilter>().mesh = Mesh.Cube();
-			go.AddComponent<MeshRenderer>();
+			go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
 			go.AddComponent<BoxCollider>();
 			return go;
 		}
