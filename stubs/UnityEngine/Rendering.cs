@@ -109,8 +109,10 @@ namespace UnityEngine {
 
 	public sealed class Cubemap : Texture {}
 
+	// Keeps the material it last drew through (the last image effect's pass of a frame).
 	public static class Graphics {
-		public static void Blit (Texture source, RenderTexture dest, Material mat) {}
+		public static Material lastMaterial;
+		public static void Blit (Texture source, RenderTexture dest, Material mat) { lastMaterial = mat; }
 	}
 
 	public sealed class Light : Behaviour {
