@@ -297,19 +297,20 @@ public class PuzzleTests {
 			w.selfEmitter = w.gameObject.AddComponent<ParticleSystem>();
 			for (int i = 0; i < 2; i++) {
 				jets[i] = new GameObject("Jet").AddComponent<ParticleSystem>();
-				jets[i].gameObject.AddComponent<BoxCollider>();
+				jets[i].gameObject.AddComponent<BoxCollider>().size = new Vector3(1, 1, 1 + i);
 				jets[i].transform.position = new Vector3(10 + 10 * i, 0, 0);
 			}
 			w.linkedEmitters = jets;
 		});
 		Host.Frame();
 		Host.SetMouse(Play.Screen(Vector3.zero), true);
-		Host.Seconds(3);
+		Host.Seconds(4);
 		var box = jets[1].GetComponent<BoxCollider>();
 		Assert.False(w.selfEmitter.enableEmission);
 		Assert.Equal(10f, jets[0].startSpeed, 3);
-		Assert.Equal(8f, box.size.z, 3);
-		Assert.Equal(4f, box.center.z, 3);
+		Assert.Equal(8f, jets[0].GetComponent<BoxCollider>().size.z, 3);
+		Assert.Equal(16f, box.size.z, 3);
+		Assert.Equal(8f, box.center.z, 3);
 		Host.SetMouse(Input.mousePosition, false);
 		Host.Seconds(3);
 		Assert.True(w.selfEmitter.enableEmission);

@@ -68,15 +68,14 @@ namespace Solmevex
 		
 		/// <summary>
 		/// Steps the collider every 0.03 s, +0.12 when growing and -0.2 when shrinking, keeping its
-		/// centre at half its length so it grows from the origin out. The recursive call passes the
-		/// field targetColliderSize, not the parameter.
+		/// centre at half its length so it grows from the origin out.
 		/// </summary>
 		IEnumerator ScaleCollider (bool scaleUp, BoxCollider collider, float targetSize, float startColliderSize) {
 			yield return new WaitForSeconds(0.03f);
 			if(scaleUp){
 			collider.size = new Vector3(collider.size.x, collider.size.y, collider.size.z + 0.12f);
 			collider.center = new Vector3(collider.center.x, collider.center.y, collider.size.z / 2f);
-			if(targetSize > collider.size.z) StartCoroutine(ScaleCollider (scaleUp, collider, targetColliderSize, startColliderSize));
+			if(targetSize > collider.size.z) StartCoroutine(ScaleCollider (scaleUp, collider, targetSize, startColliderSize));
 			else{
 				collider.size = new Vector3(collider.size.x, collider.size.y, targetSize);
 				collider.center = new Vector3(collider.center.x, collider.center.y, collider.size.z / 2f);
