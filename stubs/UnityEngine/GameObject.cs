@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+	public enum PrimitiveType { Cube }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public sealed class GameObject : Object {
@@ -55,8 +55,7 @@ namespace UnityEngine {
 
 		public Component AddComponent (Type type) {
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (req != null && GetComponent(req) == null) AddComponent(req);
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Component c = AddInternal(type);
 			if (activeInHierarchy) Host.Activate(this);
 			return c;
@@ -67,7 +66,6 @@ namespace UnityEngine {
 
 		public Component GetComponent (Type type) { return Live().FirstOrDefault(c => type.IsInstanceOfType(c)); }
 		public T GetComponent<T> () { return (T)(object)GetComponent(typeof(T)); }
-		public Component[] GetComponents (Type type) { return Live().Where(c => type.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T> () { return Live().OfType<T>().ToArray(); }
 
 		internal IEnumerable<GameObject> Hierarchy (bool includeInactive) {
@@ -120,11 +118,6 @@ namespace UnityEngine {
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 	}
 
 	public class Component : Object {
@@ -133,10 +126,8 @@ namespace UnityEngine {
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
-		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T> () { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T> () { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T> () { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T> () { return gameObject.GetComponentsInChildren<T>(); }
 
 		internal override void DestroyNow () {
@@ -154,7 +145,6 @@ namespace UnityEngine {
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }

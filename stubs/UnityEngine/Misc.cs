@@ -111,19 +111,16 @@ namespace UnityEngine {
 		public static void DrawSphere (Vector3 center, float radius) {}
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent (Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent (Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
 	}
 	public sealed class SerializeField : Attribute {}
 	public sealed class HideInInspector : Attribute {}
 	public sealed class ExecuteInEditMode : Attribute {}
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu (string menuName) {} }
 	public sealed class RangeAttribute : Attribute { public RangeAttribute (float min, float max) {} }
-	public sealed class TooltipAttribute : Attribute { public TooltipAttribute (string tooltip) {} }
-	public sealed class HeaderAttribute : Attribute { public HeaderAttribute (string header) {} }
 }

@@ -4,13 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Acceleration }
 
 	public struct RaycastHit {
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public class Collider : Component {
@@ -78,9 +77,7 @@ namespace UnityEngine {
 
 		public void AddForce (Vector3 force, ForceMode mode) {
 			if (isKinematic) return;
-			float dt = Time.fixedDeltaTime;
-			// Mass is the engine's default of 1.
-			velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * dt : force;
+			velocity += force * Time.fixedDeltaTime;
 		}
 		public bool IsSleeping () { return sleeping; }
 		public void WakeUp () { sleeping = false; }

@@ -139,7 +139,6 @@ namespace UnityEngine {
 
 	// Records the label texts drawn in OnGUI into Host.labels.
 	public static class GUI {
-		public static void Label (Rect position, string text) { Host.labels.Add(text); }
 		public static void Label (Rect position, string text, GUIStyle style) { Host.labels.Add(text); }
 	}
 

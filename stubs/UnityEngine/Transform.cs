@@ -21,7 +21,6 @@ namespace UnityEngine {
 				position = p; rotation = r;
 			}
 		}
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
 		public IEnumerator GetEnumerator () { return children.ToArray().GetEnumerator(); }
 
@@ -46,8 +45,6 @@ namespace UnityEngine {
 			set { rotation = Quaternion.Euler(value); }
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint (Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
 		public Vector3 InverseTransformPoint (Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
@@ -63,7 +60,6 @@ namespace UnityEngine {
 			rotation = q * rotation;
 		}
 
-		public void LookAt (Transform target) { LookAt(target.position); }
 		public void LookAt (Vector3 worldPosition) {
 			Vector3 dir = worldPosition - position;
 			if (dir != Vector3.zero) rotation = Quaternion.LookRotation(dir, Vector3.up);
