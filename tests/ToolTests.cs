@@ -3,9 +3,6 @@ using Solmevex;
 using UnityEngine;
 using Xunit;
 
-// The post effect Tools_AntiAlias looks for by type name.
-class AntialiasingAsPostEffect : MonoBehaviour {}
-
 public class ToolTests {
 	static Material Mat () { return new Material((Shader)null); }
 	static void Near (Vector3 e, Vector3 a) { Assert.True((e - a).magnitude < .01f, e + " != " + a); }
