@@ -151,6 +151,10 @@ public class MenuTests {
 		Host.Seconds(0.6f);
 		Assert.Equal("T1", m.trackTitleLabel.text);
 		Assert.True(a.isPlaying && a.clip == clips[1]);
+		Host.Seconds(0.2f);
+		m.PlayPause(); m.NextTrack(); m.PlayPause();
+		Assert.True(a.isPlaying && a.clip == clips[2]);
+		Assert.Equal(0f, a.time);
 	}
 
 	static void Drag (Vector3 from, float dx) {

@@ -17,7 +17,9 @@ namespace UnityEngine {
 	}
 
 	public sealed class AudioSource : Behaviour {
-		public AudioClip clip;
+		AudioClip currentClip;
+		// Another clip stops the source, so that clip starts from its beginning.
+		public AudioClip clip { get { return currentClip; } set { if (value != currentClip) Stop(); currentClip = value; } }
 		public float volume = 1f;
 		public bool loop;
 		public float time;
