@@ -315,7 +315,12 @@ public class PuzzleTests {
 		Host.Seconds(3);
 		Assert.True(w.selfEmitter.enableEmission);
 		Assert.Equal(5f, jets[0].startSpeed, 3);
-		Assert.Equal(1f, box.size.z, 3);
+		Assert.Equal(2f, box.size.z, 3);
+		// A quick tap: the release stops the growing, so each jet still ends at its own length.
+		Host.SetMouse(Input.mousePosition, true); Host.Frames(3);
+		Host.SetMouse(Input.mousePosition, false); Host.Seconds(3);
+		Assert.Equal(1f, jets[0].GetComponent<BoxCollider>().size.z, 3);
+		Assert.Equal(2f, box.size.z, 3);
 	}
 
 	[Fact]
@@ -325,14 +330,18 @@ public class PuzzleTests {
 			w = Play.Cube("Water", Vector3.zero, new Vector3(4, 1, 4)).AddComponent<Actor_Water>();
 			w.collider.isTrigger = true;
 			w.selfEmitter = w.gameObject.AddComponent<ParticleSystem>();
+			w.linkedEmitters = new[] { Play.Cube("Jet", new Vector3(50, 0, 0), Vector3.one).AddComponent<ParticleSystem>() };
 			a = Play.Cube("Stone", Off, Vector3.one); b = Play.Cube("Stone", On, Vector3.one);
 		});
 		Step(a, Vector3.zero, 5);
 		Step(b, Vector3.zero, 5);
+		// Only the first stone in presses: one jet's speed goes up by 1.5 + 1 once.
+		Assert.Equal(12.5f, w.linkedEmitters[0].startSpeed, 3);
 		Step(a, Off, 5);
 		Assert.False(w.selfEmitter.enableEmission);
 		Step(b, On, 5);
 		Assert.True(w.selfEmitter.enableEmission);
+		Assert.Equal(5f, w.linkedEmitters[0].startSpeed, 3);
 	}
 
 	[Fact]

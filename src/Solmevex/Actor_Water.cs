@@ -11,9 +11,8 @@ namespace Solmevex
 		public bool isVertical;
 
 		private float targetColliderSize;
-		private float startColliderSize;
+		private System.Collections.Generic.Dictionary<BoxCollider, float> startColliderSizes = new System.Collections.Generic.Dictionary<BoxCollider, float>();
 		private int collidingTriggers; 
-		private bool startColliderSizeSet;
 		
 
 		protected override void OnStart () {
@@ -25,6 +24,7 @@ namespace Solmevex
 		}
 		
 		void OnMouseDown() {
+			StopAllCoroutines();
 			selfEmitter.enableEmission = false;
 			foreach (ParticleSystem p in linkedEmitters){
 			// The speed factor shrinks as the number of linked emitters grows: with 2 emitters it
@@ -38,17 +38,14 @@ namespace Solmevex
 			// ones by the factor itself.
 			if(isVertical) targetColliderSize = collider.size.z * pSpeedModifier;
 			else targetColliderSize = collider.size.z * pSpeedModifier * pSpeedModifier * pSpeedModifier;
-			// The first pressed size is recorded once; every later shrink returns to that value
-			// and not to targetSize.
-			if(!startColliderSizeSet){
-				startColliderSize = collider.size.z;
-				startColliderSizeSet = true;
-				}
-			StartCoroutine(ScaleCollider(true, collider, targetColliderSize, startColliderSize));
+			// Each jet's size before its first press is recorded once; every shrink returns it there.
+			if(!startColliderSizes.ContainsKey(collider)) startColliderSizes[collider] = collider.size.z;
+			StartCoroutine(ScaleCollider(true, collider, targetColliderSize, startColliderSizes[collider]));
 			}
 		}
 		
 		void OnMouseUp() {
+			StopAllCoroutines();
 			selfEmitter.enableEmission = true;
 			foreach (ParticleSystem p in linkedEmitters){
 			float pSpeedModifier = 1.5f + 1f/linkedEmitters.Length;
@@ -62,7 +59,7 @@ namespace Solmevex
 			else targetColliderSize = collider.size.z / pSpeedModifier / pSpeedModifier / pSpeedModifier;
 			
 			
-			StartCoroutine(ScaleCollider(false, collider, targetColliderSize, startColliderSize));
+			StartCoroutine(ScaleCollider(false, collider, targetColliderSize, startColliderSizes[collider]));
 			}
 		}
 		
@@ -95,11 +92,11 @@ namespace Solmevex
 		}
 		
 		/// <summary>
-		/// Each trigger entering acts like a press; the counter makes only the last exit act like a
-		/// release.
+		/// The counter makes only the first trigger entering act like a press and only the last exit
+		/// act like a release.
 		/// </summary>
 		void OnTriggerEnter (Collider other) {
-			OnMouseDown();
+			if (collidingTriggers == 0) OnMouseDown();
 			collidingTriggers++;
 		}
 		

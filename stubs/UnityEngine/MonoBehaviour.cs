@@ -29,6 +29,7 @@ namespace UnityEngine {
 		public void StopCoroutine (string methodName) {
 			foreach (Coroutine c in Host.coroutines) if (c.owner == this && c.methodName == methodName) c.done = true;
 		}
+		public void StopAllCoroutines () { foreach (Coroutine c in Host.coroutines) if (c.owner == this) c.done = true; }
 
 		public void Invoke (string methodName, float time) { Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, time = Time.timeDouble + time }); }
 		public void CancelInvoke (string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
