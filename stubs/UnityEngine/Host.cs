@@ -145,7 +145,7 @@ namespace UnityEngine {
 				var b = c as MonoBehaviour;
 				if (b == null) continue;
 				if (b.enabledCalled) { b.enabledCalled = false; Call(b, "OnDisable", null); }
-				foreach (Coroutine co in coroutines) if (co.owner == b) co.done = true;
+				b.StopAllCoroutines();
 			}
 			foreach (Transform child in go.transform.children.ToArray()) Deactivate(child.gameObject);
 		}
