@@ -60,11 +60,9 @@ public class CharacterMotor : MonoBehaviour {
 		// Drag grows with horizontal speed. Example: speed 4, deceleration 10, step 0.02 s removes
 		// 0.016 units/s per step.
 		rigidbody.AddForce(currentSpeed * -1 * deceleration * Time.fixedDeltaTime, ForceMode.Acceleration); //Decelerate
-			// AddForce only acts at the physics step, so this still reads the full velocity, y
-			// included. Above maxSpeed the drag is doubled, not clamped.
 			if(rigidbody.velocity.magnitude > maxSpeed)	//Cap at max velocity
 			{
-				rigidbody.AddForce(currentSpeed * -1 * deceleration * Time.fixedDeltaTime, ForceMode.Acceleration); //Cap at max Velocity
+				rigidbody.velocity += Vector3.ClampMagnitude(currentSpeed, maxSpeed) - currentSpeed; //Cap at max Velocity
 			}
 		}
 		

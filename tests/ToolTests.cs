@@ -246,13 +246,17 @@ public class ToolTests {
 
 	[Fact]
 	public void MotorPushesTowardTargetUpToMaxSpeed () {
-		CharacterMotor m = null;
+		CharacterMotor m = null, fast = null;
 		Play.Scene(() => {
 			m = Play.Add<CharacterMotor>(); m.targetTransform = new GameObject("Goal").transform; m.targetTransform.position = new Vector3(1000, 5, 0);
 			m.acceleration = 100; m.deceleration = 10; m.maxSpeed = 5;
+			// Pushing harder than the drag can hold: the speed is capped at maxSpeed.
+			fast = Play.Add<CharacterMotor>(); fast.targetTransform = m.targetTransform;
+			fast.acceleration = 1000; fast.deceleration = 10; fast.maxSpeed = 5;
 		});
 		Host.Seconds(20);
 		Assert.InRange(m.rigidbody.velocity.x, 4.9f, 5.05f); Assert.Equal(0f, m.rigidbody.velocity.z); Assert.True(m.transform.position.x > 50);
+		Assert.InRange(fast.rigidbody.velocity.x, 4.9f, 5.05f);
 	}
 
 	[Fact]
