@@ -121,7 +121,7 @@ public class ActorTests {
 
 	[Fact]
 	public void ActorTransitionsOnTheDspClock () {
-		Actor a = null, c = null; GameObject h = null, on = null, off = null;
+		Actor a = null, c = null; GameObject h = null, on = null, off = null, bulb = null;
 		Play.Scene(() => {
 			var t = Plate<Trigger>(0);
 			a = Act<Actor>(Play.Cube("Door", new Vector3(0, 0, 5), Vector3.one), t);
@@ -137,8 +137,15 @@ public class ActorTests {
 			a.sounds.onSound = Sound(a.gameObject);
 			a.sounds.offSound = Sound(a.gameObject);
 			c = Act<Actor>(new GameObject("Crate"), t);
+			c.visuals.visualObject = null;
 			c.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 			c.activation.activationTurnsOnRigidbody = true;
+			var lamp = Act<Actor>(new GameObject("Lamp"), t);
+			lamp.visuals.visualObject = bulb = Play.Cube("Bulb", new Vector3(0, 0, -50), Vector3.one);
+			lamp.visuals.blendMainColor = true;
+			lamp.timing = a.timing;
+			lamp.visuals.inactivatedMaterial = a.visuals.inactivatedMaterial;
+			lamp.visuals.activatedMaterial = a.visuals.activatedMaterial;
 			h = Hero();
 		});
 		Move(h, 0);
@@ -149,6 +156,7 @@ public class ActorTests {
 		Host.Seconds(1);
 		Assert.InRange(a.transform.position.y, .15f, .3f);
 		Assert.InRange(a.renderer.material.color.b, .15f, .3f);
+		Assert.InRange(bulb.renderer.material.color.b, .15f, .3f);
 		Assert.True(a.sounds.onSound.isPlaying);
 		Host.Seconds(1);
 		Assert.Equal(new Vector3(0, 1, 5), a.transform.position);
@@ -156,6 +164,7 @@ public class ActorTests {
 		Assert.InRange(a.transform.eulerAngles.y, 89.9f, 90.1f);
 		Assert.StartsWith("On", a.renderer.material.name);
 		Assert.Equal(Color.blue, a.renderer.material.color);
+		Assert.Equal(1f, c.transform.position.y);
 		Move(h, 100);
 		Host.Seconds(1);
 		Assert.True(a.sounds.offSound.isPlaying);

@@ -50,8 +50,8 @@ namespace Solmevex
 		}
 		
 		private void Awake () {
-			// Awake runs before OnStart, so visualObject must already be set in the inspector; the
-			// null fallback only applies later.
+			if(visuals.visualObject == null)
+				visuals.visualObject = gameObject;
 			visuals.__visualObjectTransform	= visuals.visualObject.GetComponent<Transform>();
 			CaptureOriginalTransform();
 			
@@ -125,9 +125,8 @@ namespace Solmevex
 			if(visuals.blendMainColor && visuals.inactivatedMaterial != null && visuals.activatedMaterial != null){
 				var from = visuals.inactivatedMaterial.color;
 				var to = visuals.activatedMaterial.color;
-				// Tints renderer on this object, not on the visual object, and uses an instanced
-				// material, so it is not shared with others.
-				renderer.material.color = Color.Lerp(from, to, activation.completion);
+				// Tints the visual object's instanced material, so it is not shared with others.
+				visuals.visualObject.renderer.material.color = Color.Lerp(from, to, activation.completion);
 			}
 		}
 		
