@@ -64,8 +64,8 @@ public class ToolTests {
 		});
 		cas.gameObject.SendMessage("OnPress", false);
 		Host.Seconds(.3f);
-		Assert.True(lev.transform.position.y > 1); Assert.Equal(0f, lev.transform.position.x);
-		Assert.InRange(spin.transform.eulerAngles.x, 10f, 80f); Assert.Equal(0f, spin.transform.eulerAngles.y);
+		Assert.InRange(lev.transform.position.y, 4f, 5.5f); Assert.Equal(0f, lev.transform.position.x);
+		Assert.InRange(spin.transform.eulerAngles.x, 17f, 21f); Assert.Equal(0f, spin.transform.eulerAngles.y);
 		Assert.InRange(glow.GetFloat("_Scale"), 1.95f, 2.05f);
 		Assert.Equal(0f, eye.transform.eulerAngles.z);
 		cas.gameObject.SendMessage("OnPress", true);

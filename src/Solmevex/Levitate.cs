@@ -26,8 +26,8 @@ namespace Solmevex {
 		}
 		
 		/// <summary>
-		/// Start and OnEnable both call Setup on the first enable, so two coroutines can run
-		/// together and double the motion.
+		/// Start and OnEnable both call Setup on the first enable; Setup restarts the one
+		/// coroutine, so the motion is not doubled.
 		/// </summary>
 		void OnEnable () {
 			Setup();
@@ -40,6 +40,7 @@ namespace Solmevex {
 			if (axis == Axis.Z) {
 				levitationAxis = Vector3.forward;
 			}
+			StopCoroutine("AnimationFrameCoroutine");
 			StartCoroutine("AnimationFrameCoroutine");
 		}
 		

@@ -23,8 +23,8 @@ namespace Solmevex {
 		}
 		
 		/// <summary>
-		/// Start and OnEnable both call Setup on the first enable, so two coroutines can run at
-		/// once.
+		/// Start and OnEnable both call Setup on the first enable; Setup restarts the one
+		/// coroutine.
 		/// </summary>
 		void OnEnable () {
 			Setup();
@@ -37,6 +37,7 @@ namespace Solmevex {
 			if (axis == Axis.Z) {
 				rotationAxis = Vector3.forward;
 			}
+			StopCoroutine("AnimationFrameCoroutine");
 			StartCoroutine("AnimationFrameCoroutine");
 		}
 		
