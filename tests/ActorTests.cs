@@ -277,8 +277,13 @@ public class ActorTests {
 
 	[Fact]
 	public void LinkRelaysActivationAlsoAtStart () {
-		Actor d = null, g1 = null, g2 = null; GameObject h = null;
+		Actor d = null, g1 = null, g2 = null, knob = null, lamp = null; GameObject h = null;
 		Play.Scene(() => {
+			var k = new GameObject("Knob");
+			k.AddComponent<Trigger_Link>().triggering.turnOffWhenInactive = true;
+			knob = Act<Actor>(k);
+			knob.activation.type = Internal_Actor.Activation.ActorType.CompletionDriven;
+			lamp = Act<Actor>(new GameObject("Lamp"), k.GetComponent<Trigger_Link>());
 			var go = new GameObject("Source");
 			var l = go.AddComponent<Trigger_Link>();
 			l.triggering.turnOffWhenInactive = true;
@@ -301,6 +306,13 @@ public class ActorTests {
 		Assert.True(d.activation.isActive);
 		Move(h, 100);
 		Assert.False(d.activation.isActive);
+		// A completion-driven actor turned fully on, then back to its starting 0.
+		knob.activation.completion = 1;
+		Host.Frames(2);
+		Assert.True(lamp.activation.isActive);
+		knob.activation.completion = 0;
+		Host.Frames(2);
+		Assert.False(lamp.activation.isActive);
 	}
 
 	[Fact]

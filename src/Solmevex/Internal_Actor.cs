@@ -187,6 +187,8 @@ namespace Solmevex {
 				}
 			}
 			else {
+				// A completion-driven change starts from the last laid-out completion.
+				startingCompletion = _previousCompletion;
 				LayoutForCompletionIfNeeded(activation.completion);
 				var isCompleted = (activation.completion >= 1.0f);
 				if (activation.isActive != isCompleted) {

@@ -43,8 +43,8 @@ public class Trigger_Link : Internal_Trigger, Internal_Actor_Observer {
 	}
 	
 	void SendActionForActor(Internal_Actor actor) {
-		// No action while the actor is still at its starting completion, so the initial state
-		// never fires on or off.
+		// No action while the actor is still at the completion its change started from, so the
+		// initial state never fires on or off.
 		if (actor.activation.completion == actor.startingCompletion) {
 			return;
 		}
