@@ -121,7 +121,7 @@ public class ActorTests {
 
 	[Fact]
 	public void ActorTransitionsOnTheDspClock () {
-		Actor a = null, c = null; GameObject h = null, on = null, off = null, bulb = null;
+		Actor a = null, c = null, bell = null; GameObject h = null, on = null, off = null, bulb = null;
 		Play.Scene(() => {
 			var t = Plate<Trigger>(0);
 			a = Act<Actor>(Play.Cube("Door", new Vector3(0, 0, 5), Vector3.one), t);
@@ -140,6 +140,9 @@ public class ActorTests {
 			c.visuals.visualObject = null;
 			c.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 			c.activation.activationTurnsOnRigidbody = true;
+			c.sounds.onSound = Sound(c.gameObject);
+			bell = Act<Actor>(new GameObject("Bell"), t);
+			bell.timing.duration = 0;
 			var lamp = Act<Actor>(new GameObject("Lamp"), t);
 			lamp.visuals.visualObject = bulb = Play.Cube("Bulb", new Vector3(0, 0, -50), Vector3.one);
 			lamp.visuals.blendMainColor = true;
@@ -148,7 +151,13 @@ public class ActorTests {
 			lamp.visuals.activatedMaterial = a.visuals.activatedMaterial;
 			h = Hero();
 		});
-		Move(h, 0);
+		h.transform.position = Vector3.zero;
+		while (!c.sounds.onSound.isPlaying) Host.Frame();
+		Assert.Equal(1f, bell.activation.completion);
+		// The audio clock moves per buffer, not per frame: the on sound still starts only once.
+		Host.Frames(3);
+		Assert.Equal(3 * Host.frameTime, c.sounds.onSound.time, 4);
+		Host.Seconds(.42f);
 		Assert.True(on.activeSelf && !off.activeSelf);
 		Assert.False(c.rigidbody.isKinematic);
 		Assert.Equal(new Vector3(0, 0, 5), a.transform.position);

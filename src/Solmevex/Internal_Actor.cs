@@ -152,8 +152,9 @@ namespace Solmevex {
 					// alignment, and no progress happens until then.
 					bool isMet = (float)AudioSettings.dspTime >= animationStartTime;
 					if (isMet) {
-						// Fires once, on the first frame after the start time passes.
-						if (animationCompletion == 0.0f) {
+						// Fires once, on the first frame after the start time passes; completion
+						// is -1 until then, as the audio clock can hold still for a few frames.
+						if (animationCompletion < 0.0f) {
      						if (observingTrigger != null) {
          						observingTrigger.OnActorAnimationDidBegin(this);
      						}
@@ -161,9 +162,8 @@ namespace Solmevex {
 						}
 						float currentTime = (float)AudioSettings.dspTime - animationStartTime;
 						float endTime = animationEndTime - animationStartTime;
-						// A zero duration gives infinity here, which still ends the transition on
-						// this frame.
-						animationCompletion = currentTime / endTime;
+						// A zero duration ends the transition on this frame.
+						animationCompletion = (currentTime >= endTime) ? 1.0f : currentTime / endTime;
 						float easing = timing.easing.ValueForInput(animationCompletion);
 						activation.completion = Mathf.Lerp(startingCompletion, targetCompletion, easing);
 						LayoutForCompletionIfNeeded(activation.completion);
@@ -232,7 +232,7 @@ namespace Solmevex {
 				// Starts from the current completion, so reversing part way goes back smoothly
 				// without jumping.
 				startingCompletion = activation.completion;
-				animationCompletion = 0.0f;
+				animationCompletion = -1.0f;
 				isAnimating = true;
 			}
 		}

@@ -2,7 +2,9 @@
 namespace UnityEngine {
 	public static class AudioSettings {
 		internal static double dsp;
-		public static double dspTime { get { return dsp; } }
+		// The audio clock moves a whole mixing buffer (1024 samples at 44.1 kHz) at a time, so
+		// frames can read the same value.
+		public static double dspTime { get { return System.Math.Floor(dsp * 44100 / 1024 + 1e-9) * 1024 / 44100; } }
 	}
 
 	public static class AudioListener {
