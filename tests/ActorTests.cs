@@ -373,7 +373,7 @@ public class ActorTests {
 
 	[Fact]
 	public void SnapDrawsTheTargetOntoItsPlace () {
-		GameObject b = null; Transform m = null;
+		GameObject b = null, at = null; Transform m = null;
 		Play.Scene(() => {
 			var s = Plate<Trigger_Snap>(0);
 			m = new GameObject("Place").transform;
@@ -382,10 +382,16 @@ public class ActorTests {
 			m.localScale = new Vector3(2, 2, 2);
 			s.snap.target = b = Hero();
 			s.snap.targetTransform = m;
+			var now = Plate<Trigger_Snap>(10);
+			now.timing.duration = 0;
+			now.snap.target = at = Hero(-100);
+			now.snap.targetTransform = m;
 		});
 		b.transform.position = Vector3.zero;
+		at.transform.position = new Vector3(10, 0, 0);
 		Host.Frames(6);
 		Assert.InRange(b.transform.position.y, .1f, 2.9f);
+		Assert.Equal(m.position, at.transform.position);
 		Host.Seconds(1);
 		Assert.True(b.transform.position == m.position && b.transform.rotation == m.rotation);
 		Assert.Equal(m.localScale, b.transform.localScale);

@@ -35,8 +35,9 @@ namespace Solmevex
 				bool finishedDelay = Time.time >= animationStartTime;
 				if (finishedDelay) {
 					
-					// Elapsed fraction of duration, e.g. 0.25 s into a 1 s snap gives 0.25.
-					float completion = 1f - Mathf.Clamp01 ((animationEndTime - Time.time) / timing.duration);
+					// Elapsed fraction of duration, e.g. 0.25 s into a 1 s snap gives 0.25; a zero
+					// duration snaps at once.
+					float completion = (Time.time >= animationEndTime) ? 1f : 1f - Mathf.Clamp01 ((animationEndTime - Time.time) / timing.duration);
 					LayoutForAnimationCompletion (completion);
 					if (completion >= 1f) {
 						isAnimating = false;
