@@ -356,6 +356,8 @@ public class ActorTests {
 		Actor a = null;
 		Play.Scene(() => {
 			Play.Add<Music_Metronome>().tag = "Metronome";
+			// Left at count 0, it never toggles and the beat still reaches the others.
+			Play.Add<Trigger_Metronome>();
 			var t = Play.Add<Trigger_Metronome>();
 			t.segment = Seg.Beat;
 			t.delaySegment = Seg.Eighth;

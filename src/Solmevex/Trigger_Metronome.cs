@@ -56,8 +56,8 @@ public class Trigger_Metronome : Internal_Trigger {
 		if (offsetedEighth < 0)
 			return;
 
-		// A count of 0 makes eighthCycle 0, and the modulo then throws.
-		bool shouldToggle = (offsetedEighth % eighthCycle == 0) ? true : false;
+		// A count of 0 makes eighthCycle 0: no cycle, so the trigger never toggles.
+		bool shouldToggle = (eighthCycle != 0 && offsetedEighth % eighthCycle == 0) ? true : false;
 		if (shouldToggle) {
 			if (triggering.isOn) {
 				DoOffAction ();
