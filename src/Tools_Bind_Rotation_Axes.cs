@@ -49,10 +49,9 @@ public class Tools_Bind_Rotation_Axes : MonoBehaviour {
 		}
 		set {
 			switch (targetAxis) {
-				// Only Y is written; a target axis of X or Z leaves the rotation unchanged.
-				case Axis.X: break;
+				case Axis.X: targetTransform.localRotation = Quaternion.Euler(value, targetTransform.localRotation.eulerAngles.y, targetTransform.localRotation.eulerAngles.z); break;
 				case Axis.Y: targetTransform.localRotation = Quaternion.Euler(targetTransform.localRotation.eulerAngles.x, value, targetTransform.localRotation.eulerAngles.z); break;
-				case Axis.Z: break;
+				case Axis.Z: targetTransform.localRotation = Quaternion.Euler(targetTransform.localRotation.eulerAngles.x, targetTransform.localRotation.eulerAngles.y, value); break;
 			}
 		}
 	}

@@ -196,15 +196,18 @@ public class ToolTests {
 
 	[Fact]
 	public void BoundRotationFollowsSpinSpeed () {
-		Rigidbody src = null; Transform dst = null;
+		Rigidbody src = null; Transform dst = null, dial = null;
 		Play.Scene(() => {
 			src = Play.Add<Rigidbody>("Wheel"); dst = new GameObject("Needle").transform;
 			var b = Play.Add<Tools_Bind_Rotation_Axes>(); b.sourceRigidbody = src; b.targetTransform = dst;
 			b.targetAxis = Tools_Bind_Rotation_Axes.Axis.Y; b.multiplier = .5f; b.add = 10;
+			var z = Play.Add<Tools_Bind_Rotation_Axes>(); z.sourceRigidbody = src; z.targetTransform = dial = new GameObject("Dial").transform;
+			z.targetAxis = Tools_Bind_Rotation_Axes.Axis.Z; z.multiplier = 1;
 		});
 		src.angularVelocity = new Vector3(0, 40, 0);
 		Host.Frame();
 		Assert.Equal(30f, dst.eulerAngles.y, 0);
+		Assert.Equal(40f, dial.eulerAngles.z, 0);
 	}
 
 	[Fact]
