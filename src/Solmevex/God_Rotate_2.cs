@@ -167,7 +167,9 @@ namespace Solmevex
 
 		private void OnMouseUp()
 		{
-			if (!activation.isActive) return;
+			// Only a press that made a touch plane is released, even if the knob was deactivated
+			// during the drag.
+			if (touchPlane == null) return;
 
 
 			DestroyTouchPlane();
@@ -225,11 +227,13 @@ namespace Solmevex
 				modifiedAngle += angleDiff;
 				UpdateCompletion();
 				float snapTarget = 0.05f;
-				// Once within 0.05° the snap ends, setting the angle from the start of this frame.
+				// Once within 0.05° the snap ends on the snap angle itself.
 				if (newAngle < snapAngle + snapTarget && newAngle > snapAngle - snapTarget) {
 					Debug.Log (name + " snap completion");
 					snapped = false;
-					SetAngleOnObject(angle);
+					modifiedAngle += snapAngle - newAngle;
+					SetAngleOnObject(snapAngle);
+					UpdateCompletion();
 					if(actor != null) actor.CaptureOriginalRotation();
 				}
 			}
