@@ -241,8 +241,7 @@ namespace Solmevex
 				return;
 			}
 
-			// Only the first knob whose snap state differs from the stored one is handled per
-			// call; the else-if chain ignores any other knob that changed in the same call.
+			// Every knob whose snap state differs from the stored one starts its blend.
 			if((activation.triggers[0] as God_Knob).snap.currentSnapState != knobStates[0]) {
 			
 				weightTimers[0] = blendTime;
@@ -253,21 +252,21 @@ namespace Solmevex
 				targetWeights[0] = (float)knobStates[0] / (float)(((activation.triggers[0]  as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
 				startWeights[0] = weight_1;
 			}
-			else if((activation.triggers[1] as God_Knob).snap.currentSnapState != knobStates[1]) {
+			if((activation.triggers[1] as God_Knob).snap.currentSnapState != knobStates[1]) {
 				
 				weightTimers[1] = blendTime;
 				knobStates[1] = (activation.triggers[1]  as God_Knob).snap.currentSnapState;
 				targetWeights[1] = (float)knobStates[1] / (float)(((activation.triggers[1]  as God_Knob).snap.snapStatesCount - 1) / 2)*maxWeight;
 				startWeights[1] = weight_2;
 			}
-			else if((activation.triggers[2] as God_Knob).snap.currentSnapState != knobStates[2]) {
+			if((activation.triggers[2] as God_Knob).snap.currentSnapState != knobStates[2]) {
 				
 				weightTimers[2] = blendTime;
 				knobStates[2] = (activation.triggers[2]  as God_Knob).snap.currentSnapState;
 				targetWeights[2] = (float)knobStates[2] / (float)(((activation.triggers[2]  as God_Knob).snap.snapStatesCount - 1) / 2)*maxWeight;
 				startWeights[2] = weight_3;
 			}
-			else if((activation.triggers[3] as God_Knob).snap.currentSnapState != knobStates[3]) {
+			if((activation.triggers[3] as God_Knob).snap.currentSnapState != knobStates[3]) {
 				
 				weightTimers[3] = blendTime;
 				knobStates[3] = (activation.triggers[3]  as God_Knob).snap.currentSnapState;
