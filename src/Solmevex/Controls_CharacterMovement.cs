@@ -269,7 +269,7 @@ namespace Solmevex {
 					lookAtRotation = Quaternion.LookRotation(positionDifference, Vector3.up);
 				}
 				float eulerAnglesY = lookAtRotation.eulerAngles.y;
-				Quaternion rotationY = Quaternion.Euler(new Vector3(__characterTransform__.rotation.x, eulerAnglesY, __characterTransform__.rotation.z));
+				Quaternion rotationY = Quaternion.Euler(new Vector3(__characterTransform__.rotation.eulerAngles.x, eulerAnglesY, __characterTransform__.rotation.eulerAngles.z));
 				// Measured before the ghost moves, so arrival is judged on the distance at the
 				// start of the frame.
 				var distanceToTarget = Vector3.Distance(ghostCharacterPosition, (Vector3)targetNode.position);
