@@ -38,9 +38,8 @@ public class SequencerButton : MonoBehaviour {
 	}
 	
 	public void StopSound () {
-		// Only buttons that are on are stopped, which matches the only ones PlaySoundIfTurnedOn
-		// starts.
-		if(isOn == false) return;
+		// A button turned off while its sound plays is stopped too.
+		if(this.audio.isPlaying == false) return;
 		this.audio.Stop();
 	}
 
