@@ -123,4 +123,7 @@ namespace UnityEngine {
 	public sealed class ExecuteInEditMode : Attribute {}
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu (string menuName) {} }
 	public sealed class RangeAttribute : Attribute { public RangeAttribute (float min, float max) {} }
+	// The build's markers that keep a type or member as written: [NotConverted] and [NotRenamed].
+	public sealed class NotConvertedAttribute : Attribute {}
+	public sealed class NotRenamedAttribute : Attribute {}
 }
