@@ -18,10 +18,10 @@ public class Tools_MasterVolume_FadeIn : MonoBehaviour {
 		float startTime = Time.time;
         float endTime = startTime + duration;
         while (Time.time < endTime) {
-            float elapsedTime = endTime - Time.time;
+            float remainingTime = endTime - Time.time;
             // Goes from 1 down to 0, so the swapped Lerp still raises volume from fromVolume to
             // toVolume.
-            float percent = elapsedTime / duration;
+            float percent = remainingTime / duration;
 			percent = easing.ValueForInput(percent);
             var volume = Mathf.Lerp(toVolume, fromVolume, percent);
             AudioListener.volume = volume;

@@ -26,8 +26,8 @@ namespace Solmevex {
 		
 		void Update () {
 			// Taps are only read while the game state is Normal.
-			var isNotInActionScene = !(stateHandler.gameState == AC.GameState.Normal);
-			if (Input.GetMouseButtonDown(0) && !isNotInActionScene) {
+			var isInActionScene = !(stateHandler.gameState == AC.GameState.Normal);
+			if (Input.GetMouseButtonDown(0) && !isInActionScene) {
 				float deltaTime = Time.time - tapTime;
 				bool isDoubleTouch = (deltaTime < doubleTapInterval);
 				bool masked = false;
