@@ -42,11 +42,10 @@ namespace Solmevex
 			var total = metronome.CurrentBeat();
 			// Integer division counts the loops already completed, so subStepped is the first beat
 			// of the current loop.
-			var c = total / sequenceBeatCount;
-			var subStepped = c * sequenceBeatCount;
+			var completedLoops = total / sequenceBeatCount;
+			var subStepped = completedLoops * sequenceBeatCount;
 			var next = subStepped + sequenceBeat;
-			var i = metronome.startedDspTime + (next * metronome.beatDuration);
-			return i;
+			return metronome.startedDspTime + (next * metronome.beatDuration);
 		}
 
 		private void Awake(){

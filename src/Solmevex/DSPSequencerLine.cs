@@ -11,13 +11,13 @@ namespace Solmevex
 		public 	DSPSequencerButton[]	buttons;
 		public bool isSolved {
 			get {
-				var b = true;
+				var solved = true;
 				for (var i = 0; i < hits.Length; i++) {
 					// A line is solved only when every button matches its hit pattern, both on and
 					// off; buttons beyond hits.Length are ignored.
-					b &= buttons[i].isOn == hits[i];
+					solved &= buttons[i].isOn == hits[i];
 				}
-				return b;
+				return solved;
 			}
 		}
 		

@@ -12,11 +12,11 @@ namespace Solmevex
 		
 		public bool isSolved {
 			get {
-				var b = true;
+				var solved = true;
 				for (var i = 0; i < hits.Length; i++) {
-					b &= buttons[i].isOn == hits[i];
+					solved &= buttons[i].isOn == hits[i];
 				}
-				return b;
+				return solved;
 			}
 		}
 		
