@@ -23,8 +23,7 @@ public class Tools_MasterVolume_FadeIn : MonoBehaviour {
             // toVolume.
             float percent = remainingTime / duration;
 			percent = easing.ValueForInput(percent);
-            var volume = Mathf.Lerp(toVolume, fromVolume, percent);
-            AudioListener.volume = volume;
+            AudioListener.volume = Mathf.Lerp(toVolume, fromVolume, percent);
             yield return null;
         }
 		// The loop exits before exactly 1 is set, so the last frame's volume is left as it was.

@@ -249,28 +249,28 @@ namespace Solmevex
 				// Knob state maps linearly onto -maxWeight..maxWeight; with 5 snap states, (5-1)/2
 				// = 2, so state 2 gives 2/2*0.3 = 0.3. The divisor is integer division, so an even
 				// count truncates it.
-				targetWeights[0] = (float)knobStates[0] / (float)(((activation.triggers[0]  as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
+				targetWeights[0] = (float)knobStates[0] / (((activation.triggers[0]  as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
 				startWeights[0] = weight_1;
 			}
 			if((activation.triggers[1] as God_Knob).snap.currentSnapState != knobStates[1]) {
 				
 				weightTimers[1] = blendTime;
 				knobStates[1] = (activation.triggers[1]  as God_Knob).snap.currentSnapState;
-				targetWeights[1] = (float)knobStates[1] / (float)(((activation.triggers[1]  as God_Knob).snap.snapStatesCount - 1) / 2)*maxWeight;
+				targetWeights[1] = (float)knobStates[1] / (((activation.triggers[1]  as God_Knob).snap.snapStatesCount - 1) / 2)*maxWeight;
 				startWeights[1] = weight_2;
 			}
 			if((activation.triggers[2] as God_Knob).snap.currentSnapState != knobStates[2]) {
 				
 				weightTimers[2] = blendTime;
 				knobStates[2] = (activation.triggers[2]  as God_Knob).snap.currentSnapState;
-				targetWeights[2] = (float)knobStates[2] / (float)(((activation.triggers[2]  as God_Knob).snap.snapStatesCount - 1) / 2)*maxWeight;
+				targetWeights[2] = (float)knobStates[2] / (((activation.triggers[2]  as God_Knob).snap.snapStatesCount - 1) / 2)*maxWeight;
 				startWeights[2] = weight_3;
 			}
 			if((activation.triggers[3] as God_Knob).snap.currentSnapState != knobStates[3]) {
 				
 				weightTimers[3] = blendTime;
 				knobStates[3] = (activation.triggers[3]  as God_Knob).snap.currentSnapState;
-				targetWeights[3] = (float)knobStates[3] / (float)(((activation.triggers[3]  as God_Knob).snap.snapStatesCount - 1) / 2)*maxWeight;
+				targetWeights[3] = (float)knobStates[3] / (((activation.triggers[3]  as God_Knob).snap.snapStatesCount - 1) / 2)*maxWeight;
 				startWeights[3] = weight_4;
 			}
 			Debug.Log ("'" + weight_1 +"', " + weight_2 + "', " + weight_3 + "', " + weight_4 + "', ");
@@ -306,10 +306,10 @@ namespace Solmevex
 				CalculateSignals ();
 				
 				for (int i =0; i < width; i++) {
-					weight_1 =(float) targetWaveform1 / (float)(((activation.triggers[0] as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
-					weight_2 = (float)targetWaveform2 / (float)(((activation.triggers[1]  as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
-					weight_3 = (float)targetWaveform3 / (float)(((activation.triggers[2] as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
-					weight_4 = (float)targetWaveform4 / (float)(((activation.triggers[3] as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
+					weight_1 =(float) targetWaveform1 / (((activation.triggers[0] as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
+					weight_2 = (float)targetWaveform2 / (((activation.triggers[1]  as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
+					weight_3 = (float)targetWaveform3 / (((activation.triggers[2] as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
+					weight_4 = (float)targetWaveform4 / (((activation.triggers[3] as God_Knob).snap.snapStatesCount -1 ) / 2)*maxWeight;
 					// Subtracting height/2 shifts the sum down by half the texture height.
 					targetSignal [i] = (int)(signal1 [i] * weight_1  
 				                                  + signal2 [i] * weight_2 
@@ -388,7 +388,7 @@ namespace Solmevex
 			
 			int amplitude = height / 2;
 			
-			float dx = (float)amplitude / (float)width * 4;
+			float dx = (float)amplitude / width * 4;
 			
 			float counter = 0;
 			

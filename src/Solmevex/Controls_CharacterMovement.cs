@@ -332,7 +332,7 @@ namespace Solmevex {
 				// After more than 5 s in the base-layer Idle state, a bored variant 0 or 1 is
 				// played; the int Random.Range upper bound 2 is exclusive.
 				if (idleTime > 5.0f) {
-					characterAnimator.SetFloat("BoredBlend", (float)Random.Range(0, 2));
+					characterAnimator.SetFloat("BoredBlend", Random.Range(0, 2));
 					characterAnimator.CrossFade("Bored", 0.1f);
 					idleTime = 0.0f;
 				}
@@ -352,8 +352,7 @@ namespace Solmevex {
 			}
 			float endDistance = raycastDistance;
 			float startDistance = raycastDistance;
-			Ray ray;
-		    ray = new Ray();
+			Ray ray = new Ray();
 		    ray.origin = position + (Vector3.up * endDistance);
 		    ray.direction = Vector3.down;
 		    Debug.DrawLine(ray.origin, ray.origin + (ray.direction * (endDistance + startDistance)));	

@@ -54,7 +54,6 @@ namespace Solmevex {
 		private RaycastHit RayCastTouch(ref bool masked) {
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         	RaycastHit hit;
-            hit = new RaycastHit();
             if (Physics.Raycast(ray, out hit, raycastLength)) {
                 if (colliderIsInLayerMask(hit.collider)) {
                 	masked = true;
