@@ -12,7 +12,7 @@ namespace Solmevex
 		}
 
 		public Rubber           rubber;
-		public override Color   editorColor { get { return new Color (0.10980392f, 0.8156863f, 0.6117647f, 1.0f); } }
+		public override Color   editorColor { get { return new Color (28f / 255, 208f / 255, 156f / 255, 1.0f); } }
 
 		private Color           defaultColor;
 		private bool            rubbed;
