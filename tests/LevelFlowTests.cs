@@ -73,7 +73,7 @@ public class LevelFlowTests {
 		Walk(0, 20);
 		Walk(4, 40);
 		Assert.Equal(2, PlayerPrefs.GetInt(key));
-		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(LevelManager.MENU, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -131,7 +131,7 @@ public class LevelFlowTests {
 		p[1].continueButton.gameObject.SendMessage("OnClick");
 		Assert.True(fade.gameObject.activeSelf);
 		Host.Seconds(0.4f);
-		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(LevelManager.MENU, Application.loadedLevel);
 		Host.Seconds(0.2f);
 		Assert.Equal(3, Application.loadedLevel);
 	}
