@@ -1,6 +1,3 @@
-using Pathfinding;
-using Pathfinding.Util;
-
 /// <summary>
 /// Four unsigned 32-bit fields laid out as a single value type.
 /// </summary>

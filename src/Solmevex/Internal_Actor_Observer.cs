@@ -1,7 +1,4 @@
-using Pathfinding.RVO;
-using Pathfinding;
 using UnityEngine;
-using Pathfinding.Util;
 
 namespace Solmevex {
     /// <summary>
