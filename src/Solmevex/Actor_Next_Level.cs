@@ -71,7 +71,6 @@ namespace Solmevex
 			fadePanelTweenAlpha.PlayReverse ();
 			yield return new WaitForSeconds (fadePanelTweenAlpha.duration);
 			LevelManager.LoadLevelWithLoadingScreen (this.GetNextLevel ());
-			yield break;
 		}
 		
 		private int GetNextLevel ()
